@@ -22,7 +22,7 @@ namespace ImageProcessor
             using (MagickImage image = new MagickImage(Convert.FromBase64String(base64Image)))
             {
                 //Resize the Image
-                image.Resize(maxWidth, 0);
+                image.Resize((uint)maxWidth, 0);
 
                 //Converting to PCX with Indexed based ColorType
                 image.Format = MagickFormat.Pcx;
@@ -32,7 +32,7 @@ namespace ImageProcessor
                 resultByteArray = image.ToByteArray();
 
                 //Get the Image Height after Resized
-                resultHeight = image.Height;
+                resultHeight = (int)image.Height;
             }
         }
 
@@ -42,7 +42,7 @@ namespace ImageProcessor
             using (MagickImage image = new MagickImage(Convert.FromBase64String(base64Image)))
             {
                 //Resize the Image
-                image.Resize(maxWidth, 0);
+                image.Resize((uint)maxWidth, 0);
 
                 //Converting to BMP with Bilevel ColorType
                 image.Format = MagickFormat.Bmp;
@@ -56,7 +56,7 @@ namespace ImageProcessor
                 resultByteArray = image.ToByteArray();
 
                 //Get the Image Height after Resized
-                resultHeight = image.Height;
+                resultHeight = (int)image.Height;
             }
         }
     }
