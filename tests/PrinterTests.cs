@@ -9,7 +9,7 @@ namespace Tests
 {
     public class PrinterTests
     {
-        private static string MakeImage(uint width, uint height)
+        internal static string MakeImage(uint width, uint height)
         {
             using (var image = new MagickImage(MagickColors.White, width, height))
             {
@@ -17,27 +17,11 @@ namespace Tests
             }
         }
 
-        private static string UsePort()
+        internal static string UsePort()
         {
             var portFile = Path.GetTempFileName();
             Environment.SetEnvironmentVariable("TSCLIB_PORT", portFile);
             return portFile;
-        }
-
-        [Fact]
-        public void PrintsConvertedImageAsLabel()
-        {
-            var portFile = UsePort();
-            var folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-
-            new ImageService().ConvertBase64ToPcxByteArray(MakeImage(1280, 800), 640, out var bytes, out var height);
-            new PrinterService().PrintImage(bytes, 640.0 / height, folder);
-
-            var printed = File.ReadAllText(portFile);
-            Assert.Contains("SIZE 80 mm, 50 mm\n", printed);
-            Assert.Contains($"DOWNLOAD \"label.PCX\",{bytes.Length}\n", printed);
-            Assert.Contains("PUTPCX 40,40,\"label.PCX\"\nPRINT 1,1\n", printed);
-            Assert.Empty(Directory.GetFiles(folder));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using Bookings.ONE.ReceptionAdapter.WebServer;
 using Printer.TSC;
-using Printer.Zebra;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -18,6 +17,8 @@ namespace Bookings.ONE.ReceptionAdapter
     {
         private const string WebServerUrl = "http://localhost:34631/";
         private Timer _timer = new Timer(5000);
+        private readonly string _tempPath = Router.TempPath;
+        private readonly string _tscTempPath = Router.TscTempPath;
 
         public MainWindow()
         {
@@ -73,6 +74,17 @@ namespace Bookings.ONE.ReceptionAdapter
                 PrinterTypeTextBox.Text = printer.Type.ToString();
                 PrinterStatusTextBox.Text = printer.Connection ? "Connecting" : "Disconnected";
             });
+        }
+
+        /// <summary>
+        /// With no printer GetTscInfo leaves Name and Type empty; they are shown as blank.
+        /// </summary>
+        private TscPrinterInfo GetPrinterInfo()
+        {
+            var printer = new PrinterService().GetTscInfo();
+            printer.Name = printer.Name ?? "";
+            printer.Type = printer.Type ?? "";
+            return printer;
         }
 
         /// <summary>
