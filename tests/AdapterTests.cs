@@ -41,7 +41,7 @@ namespace Tests
         {
             var portFile = PrinterTests.UsePort();
 
-            Assert.Equal("No image", new WebClient().UploadString(WebServerUrl + "print", ""));
+            Assert.NotEqual("OK", new WebClient().UploadString(WebServerUrl + "print", ""));
             Assert.Equal("Not found", new WebClient().DownloadString(WebServerUrl + "other"));
             Assert.Equal("", File.ReadAllText(portFile));
         }

@@ -25,8 +25,6 @@ namespace Bookings.ONE.ReceptionAdapter.WebServer
             string base64Image;
             using (var reader = new StreamReader(request.InputStream, request.ContentEncoding))
                 base64Image = reader.ReadToEnd();
-            if (base64Image.Length == 0)
-                return "No image";
             try
             {
                 new ImageService().ConvertBase64ToPcxByteArray(base64Image, LabelWidth, out var bytes, out var height);
