@@ -9,13 +9,13 @@ namespace Bookings.ONE.ReceptionAdapter
         /// <summary>
         /// Field keeps the mutex owned while running.
         /// </summary>
-        private Mutex _m;
+        private Mutex _mutex;
 
         public App()
         {
-            // b is false when another copy already holds this name.
-            _m = new Mutex(true, "test", out var b);
-            if (!b)
+            // createdNew is false when another copy already holds this name.
+            _mutex = new Mutex(true, "test", out var createdNew);
+            if (!createdNew)
             {
                 Environment.Exit(0);
             }

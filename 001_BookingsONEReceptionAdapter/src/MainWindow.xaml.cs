@@ -25,9 +25,9 @@ namespace Bookings.ONE.ReceptionAdapter
             this.InitializeComponent();
 
             //启动修改注册表自启动
-            var ass = Assembly.GetExecutingAssembly();
-            RegistryControl.RegisterBrowserStartApplicationProtocol("BookingsONEReception", "Bookings ONE Reception", ass.Location);
-            RegistryControl.RegisterRunOnStart(ass.GetName().Name, ass.Location);
+            var assembly = Assembly.GetExecutingAssembly();
+            RegistryControl.RegisterBrowserStartApplicationProtocol("BookingsONEReception", "Bookings ONE Reception", assembly.Location);
+            RegistryControl.RegisterRunOnStart(assembly.GetName().Name, assembly.Location);
             //右下角
             NotifyIconService.RegisterNotifyIcon(() =>
             {
@@ -44,8 +44,8 @@ namespace Bookings.ONE.ReceptionAdapter
             _timer.AutoReset = true;
             _timer.Enabled = true;
             //web server
-            var handle = new WebServerService(Router.ProcessRequest, new[] { WebServerUrl });
-            handle.Run();
+            var webServer = new WebServerService(Router.ProcessRequest, new[] { WebServerUrl });
+            webServer.Run();
             WebServerTextBox.Text = WebServerUrl;
             TempFolderTextBox.Text = _tempPath;
             if (!Directory.Exists(_tempPath))
