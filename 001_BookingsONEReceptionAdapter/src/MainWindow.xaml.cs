@@ -56,7 +56,7 @@ namespace Bookings.ONE.ReceptionAdapter
             // Filled once here so the fields are not empty until the first timer tick.
             var printer = GetPrinterInfo();
             PrinterNameTextBox.Text = printer.Name;
-            PrinterTypeTextBox.Text = printer.Type.ToString();
+            PrinterTypeTextBox.Text = printer.Type;
             PrinterStatusTextBox.Text = printer.Connection ? "Connecting" : "Disconnected";
         }
 
@@ -71,20 +71,14 @@ namespace Bookings.ONE.ReceptionAdapter
             Dispatcher.Invoke(() =>
             {
                 PrinterNameTextBox.Text = printer.Name;
-                PrinterTypeTextBox.Text = printer.Type.ToString();
+                PrinterTypeTextBox.Text = printer.Type;
                 PrinterStatusTextBox.Text = printer.Connection ? "Connecting" : "Disconnected";
             });
         }
 
-        /// <summary>
-        /// With no printer GetTscInfo leaves Name and Type empty; they are shown as blank.
-        /// </summary>
         private TscPrinterInfo GetPrinterInfo()
         {
-            var printer = new PrinterService().GetTscInfo();
-            printer.Name = printer.Name ?? "";
-            printer.Type = printer.Type ?? "";
-            return printer;
+            return new PrinterService().GetTscInfo();
         }
 
         /// <summary>

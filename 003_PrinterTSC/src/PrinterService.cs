@@ -27,8 +27,8 @@ namespace Printer.TSC
             TsclibDll.sendcommand("DIRECTION 1");                                  //Sets the printout direction
             TsclibDll.clearbuffer();
 
-            TsclibDll.downloadpcx($"{tempFile}", $"label.PCX");
-            TsclibDll.sendcommand($"PUTPCX 40,40,\"label.PCX\"");
+            TsclibDll.downloadpcx(tempFile, "label.PCX");
+            TsclibDll.sendcommand("PUTPCX 40,40,\"label.PCX\"");
             TsclibDll.printlabel("1", "1");                                        //Prints label
             TsclibDll.closeport();
             // Deletion runs only after a normal return. If any step above throws, the file stays
